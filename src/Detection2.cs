@@ -1,0 +1,7 @@
+using UnityEngine;
+
+/// <summary>
+/// On the crane; the game's code only switches it on.
+/// </summary>
+public class Detection2 : MonoBehaviour {
+}

@@ -1,0 +1,7 @@
+using UnityEngine;
+
+/// <summary>
+/// On the getaway car; the game's code only switches it on.
+/// </summary>
+public class TrafficCollision : MonoBehaviour {
+}

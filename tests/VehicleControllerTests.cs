@@ -1,0 +1,42 @@
+using UnityEngine;
+using Xunit;
+
+public class VehicleControllerTests : Level
+{
+	static GameObject Vehicle(string name, bool driven)
+	{
+		GameObject vehicle = Make(name);
+		vehicle.AddComponent<Rigidbody>().isKinematic = !driven;
+		vehicle.AddComponent<CarController>().enabled = driven;
+		vehicle.GetComponent<CarController>().enginePower = 10;
+		vehicle.AddComponent<Rotation>().enabled = driven;
+		return vehicle;
+	}
+
+	[Fact]
+	public void ChangeCarHandsControlToTheDumperAndTheBrakesStopIt()
+	{
+		PlayerPrefs.SetInt("choice", 1);
+		GameObject camera = Make("Main Camera");
+		camera.AddComponent<AudioListener>();
+		VehicleController vehicles = camera.AddComponent<VehicleController>();
+		vehicles.exc = new[] { Vehicle("excavator1", true), Vehicle("excavator2", true) };
+		vehicles.excavator1 = vehicles.exc[0];
+		vehicles.dumper = Vehicle("dumper", false);
+		Run(0.1f);
+		vehicles.dumper.GetComponent<CarController>().enginePower = 25;
+
+		vehicles.ChangeCar();
+		Assert.False(vehicles.exc[0].GetComponent<CarController>().enabled);
+		Assert.False(vehicles.exc[0].GetComponent<Rotation>().enabled);
+		Assert.True(vehicles.dumper.GetComponent<Rotation>().enabled);
+		Assert.False(vehicles.dumper.rigidbody.isKinematic);
+		Input.axes["Vertical"] = 1;
+		Run(1);
+		Assert.Equal(10, vehicles.dumper.transform.position.z, 3);
+
+		vehicles.ApplyBreaks(true);
+		Run(1);
+		Assert.Equal(10, vehicles.dumper.transform.position.z, 3);
+	}
+}
