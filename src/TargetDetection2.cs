@@ -463,6 +463,159 @@ public class TargetDetection2 : GssAdSdk.GSSNetworkHandlerDelegate
 		}
 
 		/// <summary>
+		/// Coroutine for "Parking5", the second route's first spot: shaped like stop, with s4..s6
+		/// and no snow.
+		/// </summary>
+		IEnumerator stop66()
+		{
+			yield return new WaitForSeconds(.1f);
+			TimeController.isGamePaused = true;
+			int i = 0;
+			int[] index = new int[5];
+			while (i < 5)
+			{
+				if(lives[i].activeSelf)
+				{
+					lives[i].SetActive(false);
+					index[i] = 1;
+				}
+				else{
+					index[i] = 0;
+				}
+				i++;
+			}
+			pause.SetActive(false);
+			brake.SetActive(false);
+			gear.SetActive(false);
+			race.SetActive(false);
+			arrow.SetActive(false);
+			GameObject.Find("van").GetComponent<Rigidbody>().isKinematic = true;
+			GameObject.Find("van").GetComponent<Rotation>().enabled = false;
+			s4.GetComponent<Animation>().enabled = true;
+			s4.GetComponent<movemwnt>().enabled = true;
+			s5.GetComponent<Animation>().enabled = true;
+			s5.GetComponent<movemwnt>().enabled = true;
+			s6.GetComponent<Animation>().enabled = true;
+			s6.GetComponent<movemwnt>().enabled = true;
+			yield return new WaitForSeconds(2);
+			s4.SetActive(false);
+			s5.SetActive(false);
+			s6.SetActive(false);
+			TimeController.isGamePaused = false;
+			i = 0;
+			while (i < 5)
+			{
+				if(index[i] == 1)
+				{
+					lives[i].SetActive(true);
+				}
+				i++;
+			}
+			pause.SetActive(true);
+			brake.SetActive(true);
+			gear.SetActive(true);
+			race.SetActive(true);
+			arrow.SetActive(true);
+			GameObject.Find("van").GetComponent<Rotation>().enabled = true;
+			GameObject.Find("van").GetComponent<Rigidbody>().isKinematic = false;
+			arrow.GetComponent<TargetPod3>().enabled = false;
+			arrow.GetComponent<TargetPod4>().enabled = true;
+			GameObject.Find("Parking4").GetComponent<BoxCollider>().enabled = true ;
+			GameObject.Find("Parking5").GetComponent<BoxCollider>().enabled = false ;
+		}
+		IEnumerator stop44()
+		{
+			yield return new WaitForSeconds(.1f);
+			TimeController.isGamePaused = true;
+			int i = 0;
+			int[] index = new int[5];
+			while (i < 5)
+			{
+				if(lives[i].activeSelf)
+				{
+					lives[i].SetActive(false);
+					index[i] = 1;
+				}
+				else{
+					index[i] = 0;
+				}
+				i++;
+			}
+			pause.SetActive(false);
+			brake.SetActive(false);
+			gear.SetActive(false);
+			race.SetActive(false);
+			arrow.SetActive(false);
+			GameObject.Find("van").GetComponent<Rigidbody>().isKinematic = true;
+			GameObject.Find("van").GetComponent<Rotation>().enabled = false;
+			sb1.SetActive(true);
+			yield return new WaitForSeconds(2);
+			sb1.SetActive(false);
+
+			TimeController.isGamePaused = false;
+			i = 0;
+			while (i < 5)
+			{
+				if(index[i] == 1)
+				{
+					lives[i].SetActive(true);
+				}
+				i++;
+			}
+			pause.SetActive(true);
+			brake.SetActive(true);
+			gear.SetActive(true);
+			race.SetActive(true);
+			arrow.SetActive(true);
+			GameObject.Find("van").GetComponent<Rotation>().enabled = true;
+			GameObject.Find("van").GetComponent<Rigidbody>().isKinematic = false;
+			arrow.GetComponent<TargetPod4>().enabled = false;
+			arrow.GetComponent<TargetPod5>().enabled = true;
+			GameObject.Find("Parking3").GetComponent<BoxCollider>().enabled = true ;
+			GameObject.Find("Parking4").GetComponent<BoxCollider>().enabled = false ;
+		}
+		/// <summary>
+		/// Last spot of the second route: ends the level as stop3 does.
+		/// </summary>
+		IEnumerator stop5()
+		{
+			yield return new WaitForSeconds(.1f);
+			TimeController.isGamePaused = true;
+			int i = 0;
+			int[] index = new int[5];
+			while (i < 5)
+			{
+				if(lives[i].activeSelf)
+				{
+					lives[i].SetActive(false);
+					index[i] = 1;
+				}
+				else{
+					index[i] = 0;
+				}
+				i++;
+			}
+			pause.SetActive(false);
+			brake.SetActive(false);
+			gear.SetActive(false);
+			race.SetActive(false);
+			arrow.SetActive(false);
+			GameObject.Find("van").GetComponent<Rigidbody>().isKinematic = true;
+			GameObject.Find("van").GetComponent<Rotation>().enabled = false;
+			sg1.SetActive(true);
+			yield return new WaitForSeconds(2);
+			sg1.SetActive(false);
+			success.SetActive(true);
+			ShowAdd ();
+			if (PlayerPrefs.GetInt ("LevelOpen") < Application.loadedLevel)
+			{
+				PlayerPrefs.SetInt ("LevelOpen", (Application.loadedLevel - 1));
+				Debug.Log ("Level open: " + PlayerPrefs.GetInt ("LevelOpen"));
+			}
+			Time.timeScale = 0;
+		}
+
+		/// <summary>
 		/// Ads are requested only on Android; other platforms skip this call.
 		/// </summary>
 		public void ShowAdd()

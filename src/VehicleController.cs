@@ -18,7 +18,11 @@ public class VehicleController : MonoBehaviour {
 
 			if(i==PlayerPrefs.GetInt("choice"))
 			{
-
+				exc[i].SetActive(true);
+			}
+			else
+			{
+				exc[i].SetActive(false);
 			}
 		}
 	}

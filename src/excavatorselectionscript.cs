@@ -79,12 +79,12 @@ public class excavatorselectionscript : MonoBehaviour {
 			if(isChanged)
 			{
 				materials[44]=mat1;
-				isChanged=!isChanged;
 			}
 			else
 			{
 				materials[44]=mat2;
 			}
+			isChanged=!isChanged;
 
 
 		}

@@ -38,6 +38,16 @@ public class firefighterDetection : MonoBehaviour {
 	
 	// Update is called once per frame
 	void Update () {
+		// A tap on the door button disables its collider, which lets the next contact with the
+		// dummy take the officer into the car.
+		RaycastHit hit;
+		if (Physics.Raycast(Camera.main.ScreenPointToRay(Input.mousePosition), out hit))
+		{
+			if (Input.GetMouseButtonDown(0) && hit.collider.gameObject == doorButton)
+			{
+				doorButton.GetComponent<BoxCollider>().enabled = false;
+			}
+		}
 	}
 	void OnControllerColliderHit(ControllerColliderHit hit)
 	{

@@ -76,6 +76,16 @@ public class targetDetection : MonoBehaviour
 				sparks.SetActive (true);
 				StartCoroutine ("showspark");
 		if (col.collider.gameObject == destination) {
+				// The intro: the figures walk to the car, then WalkTowardsCar hands play back.
+				GetComponent<Rigidbody> ().isKinematic = true;
+				map.SetActive (false);
+				controls.SetActive (false);
+				policeMan.SetActive (true);
+				thief.SetActive (true);
+				if(Application.loadedLevel==6){
+				anotherThief.SetActive (true);
+				}
+				StartCoroutine("WalkTowardsCar");
 								}
 		
 

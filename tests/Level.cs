@@ -1,5 +1,6 @@
 using System;
 using System.IO;
+using System.Reflection;
 using UnityEngine;
 using Xunit;
 
@@ -31,6 +32,30 @@ public abstract class Level : IDisposable
 		GameObject o = new GameObject(name);
 		o.SetActive(active);
 		return o;
+	}
+
+	/// <summary>
+	/// Gives each unset GameObject field of the component a hidden object named after the field,
+	/// as the editor's wiring would.
+	/// </summary>
+	protected static T Wire<T>(T component) where T : Component
+	{
+		foreach (FieldInfo field in typeof(T).GetFields())
+			if (field.FieldType == typeof(GameObject) && field.GetValue(component) == null)
+				field.SetValue(component, Make(field.Name, false));
+		return component;
+	}
+
+	/// <summary>The physics' OnTriggerEnter on the body as it enters the other object.</summary>
+	protected static void Enter(Component body, GameObject other)
+	{
+		body.gameObject.SendMessage("OnTriggerEnter", other.GetComponent<Collider>() ?? other.AddComponent<BoxCollider>());
+	}
+
+	/// <summary>The physics' OnControllerColliderHit on the body as it touches the other object.</summary>
+	protected static void Touch(Component body, GameObject other)
+	{
+		body.gameObject.SendMessage("OnControllerColliderHit", new ControllerColliderHit { collider = other.GetComponent<Collider>() ?? other.AddComponent<BoxCollider>() });
 	}
 
 	/// <summary>Something the player can tap: a box collider at x, y.</summary>

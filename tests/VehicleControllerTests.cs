@@ -13,14 +13,30 @@ public class VehicleControllerTests : Level
 		return vehicle;
 	}
 
-	[Fact]
-	public void ChangeCarHandsControlToTheDumperAndTheBrakesStopIt()
+	static VehicleController Vehicles(params GameObject[] exc)
 	{
 		PlayerPrefs.SetInt("choice", 1);
 		GameObject camera = Make("Main Camera");
 		camera.AddComponent<AudioListener>();
 		VehicleController vehicles = camera.AddComponent<VehicleController>();
-		vehicles.exc = new[] { Vehicle("excavator1", true), Vehicle("excavator2", true) };
+		vehicles.exc = exc;
+		return vehicles;
+	}
+
+	[Fact]
+	public void StartShowsOnlyTheChosenVehicle()
+	{
+		VehicleController vehicles = Vehicles(Make("excavator1"), Make("excavator2", false), Make("crane"));
+		Run(0.1f);
+		Assert.False(vehicles.exc[0].activeSelf);
+		Assert.True(vehicles.exc[1].activeSelf);
+		Assert.False(vehicles.exc[2].activeSelf);
+	}
+
+	[Fact]
+	public void ChangeCarHandsControlToTheDumperAndTheBrakesStopIt()
+	{
+		VehicleController vehicles = Vehicles(Vehicle("excavator1", true), Vehicle("excavator2", true));
 		vehicles.excavator1 = vehicles.exc[0];
 		vehicles.dumper = Vehicle("dumper", false);
 		Run(0.1f);
