@@ -274,9 +274,7 @@ namespace UnityEngine
 				else if (now >= r.resumeAt - 1e-5 && !Step(r))
 					routines.Remove(r);
 			}
-			Input.keysDown.Clear();
-			Input.keysUp.Clear();
-			Input.buttonsDown.Clear();
+			Input.ClearPresses();
 		}
 
 		/// <summary>Empties the scene and the engine's state, as before a level is loaded anew.</summary>
@@ -293,6 +291,7 @@ namespace UnityEngine
 			Application.loadedLevel = 0;
 			Application.platform = RuntimePlatform.LinuxPlayer;
 			Input.axes.Clear();
+			Input.ClearPresses();
 		}
 
 		static void Call(MonoBehaviour b, string method)
@@ -530,6 +529,13 @@ namespace UnityEngine
 		public static bool GetKeyDown(KeyCode key) { return keysDown.Contains(key); }
 		public static bool GetKeyUp(KeyCode key) { return keysUp.Contains(key); }
 		public static bool GetMouseButtonDown(int button) { return buttonsDown.Contains(button); }
+
+		internal static void ClearPresses()
+		{
+			keysDown.Clear();
+			keysUp.Clear();
+			buttonsDown.Clear();
+		}
 
 		public static float GetAxis(string axisName)
 		{

@@ -40,4 +40,26 @@ public class firefighterDetectionTests : Level
 		Run(0.1f);
 		Assert.Same(officer.policeCar.transform, follow.target);
 	}
+
+	[Fact]
+	public void CatchingTheBadGuyShowsSuccessTwoAndAHalfSecondsLater()
+	{
+		GameDialogs dialogs = MainCamera();
+		firefighterDetection officer = Officer();
+		officer.badGuy.SetActive(true);
+		officer.badGuy.AddComponent<Animation>();
+		officer.badGuy.AddComponent<CharterScript>();
+		officer.joystick1.SetActive(true);
+		Run(0.1f);
+
+		Touch(officer, officer.badGuy);
+		Assert.False(officer.joystick1.activeSelf);
+		Assert.True(officer.badGuy.animation.IsPlaying("Take 0011"));
+		Assert.False(officer.badGuy.GetComponent<CharterScript>().enabled);
+		Assert.True(officer.GetComponent<Rigidbody>().isKinematic);
+		Run(2.4f);
+		Assert.False(dialogs.success_dialog.activeSelf);
+		Run(0.2f);
+		Assert.True(dialogs.success_dialog.activeSelf);
+	}
 }
