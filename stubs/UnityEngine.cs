@@ -49,16 +49,11 @@ namespace UnityEngine
 		static IEnumerator DestroyAfter(Object obj, float t)
 		{
 			yield return new WaitForSeconds(t);
-			obj.destroyed = true;
-			GameObject go = obj as GameObject;
-			if (go != null)
-			{
-				PlayerLoop.objects.Remove(go);
-				foreach (Component c in go.components)
-					c.destroyed = true;
-			}
-			else
-				((Component)obj).gameObject.components.Remove((Component)obj);
+			GameObject go = (GameObject)obj;
+			go.destroyed = true;
+			PlayerLoop.objects.Remove(go);
+			foreach (Component c in go.components)
+				c.destroyed = true;
 		}
 	}
 
@@ -169,11 +164,6 @@ namespace UnityEngine
 		public T GetComponent<T>() where T : Component
 		{
 			return gameObject.GetComponent<T>();
-		}
-
-		public Component GetComponent(string type)
-		{
-			return gameObject.GetComponent(type);
 		}
 	}
 

@@ -76,13 +76,8 @@ public class TargetDetection2Tests : Level
 	public void SecondRouteRunsParking5ThenParking4AndEndsAtParking3()
 	{
 		Application.loadedLevel = 5;
-		TargetDetection2 van = SchoolVanLevel.Build();
-		van.parkingRef3 = Make("parkingRef3");
-		van.parkingRef4 = Make("parkingRef4");
-		van.parkingRef5 = Make("parkingRef5");
+		TargetDetection2 van = Wire(SchoolVanLevel.Build());
 		van.parkingRef5.transform.position = new Vector3(7, 0, 9);
-		van.sb1 = Make("sb1", false);
-		van.sg1 = Make("sg1", false);
 		GameObject arrow = van.arrow;
 		arrow.GetComponent<TargetPod2>().enabled = false;
 		arrow.AddComponent<TargetPod3>().arrowTarget = Spot("Parking5", true);
