@@ -88,7 +88,8 @@ public class excavatorselectionscript : MonoBehaviour {
 
 
 		}
-		// Writes "choice" as 1 every frame, whichever entry is shown.
+		// Writes "choice" as 1 every frame; the red truck's block below records 2 while it is
+		// shown and owned.
 		PlayerPrefs.SetInt("choice",1);
 		Debug.Log("update");
 		// UI state is rebuilt from exnumber every frame.
@@ -111,6 +112,11 @@ public class excavatorselectionscript : MonoBehaviour {
 			price.text ="5000$";
 			if(PlayerPrefs.GetInt("redtruckstatus")==0)
 			buy.SetActive(true);
+			else
+			{
+			buy.SetActive(false);
+			PlayerPrefs.SetInt("choice",exnumber);
+			}
 		}	
 
 		ray = Camera.main.ScreenPointToRay(Input.mousePosition);

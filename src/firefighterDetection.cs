@@ -28,6 +28,7 @@ public class firefighterDetection : MonoBehaviour {
 	public GameObject button;
 	public static int  count =0;
 	public  GameObject badGuy;
+	bool caught;
 
 	// Use this for initialization
 	void Start () {
@@ -112,9 +113,10 @@ public class firefighterDetection : MonoBehaviour {
 		}
 
 		// Catching the thief stops its CharterScript and freezes the officer's body. The success
-		// dialog follows 2.5 s later.
-		if(hit.collider.gameObject==badGuy)
+		// dialog follows 2.5 s later, once, however many Moves touch him.
+		if(hit.collider.gameObject==badGuy && !caught)
 		{
+			caught=true;
 			Debug.Log("On Controller Collider Hit calls: "+hit.collider.name);
 			joystick1.SetActive(false);
 

@@ -47,6 +47,7 @@ public class targetDetection : MonoBehaviour
 		public GameObject fluffysmoke;
 		public static int carHit;
 		bool checkcarhit;
+		bool thiefcar2hit;
 
 		// Use this for initialization
 		void Start ()
@@ -434,8 +435,8 @@ public class targetDetection : MonoBehaviour
 				}
 
 				// Shares carHit with thiefCar and skips the checkcarhit gate, so every contact
-				// before the 2.5 second Destroy adds one and spawns another explosion. Success
-				// starts only when carHit equals exactly 2.
+				// before the 2.5 second Destroy adds one and spawns another explosion. The first
+				// contact, which destroys the car, starts success once, whatever carHit holds.
 				if (col.collider.gameObject == thiefCar2) {
 						
 						carHit = carHit + 1;
@@ -447,7 +448,8 @@ public class targetDetection : MonoBehaviour
 						thiefCar2.GetComponent<CharterScript> ().enabled = false;
 						Destroy (thiefCar2, 2.5f);
 
-						if(carHit==2){
+						if(!thiefcar2hit){
+						thiefcar2hit = true;
 						StartCoroutine("success");
 						}
 					

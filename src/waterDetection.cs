@@ -9,6 +9,7 @@ public class waterDetection : MonoBehaviour {
 	public GameObject smoke;
 	public GameObject joystickMan;
 	public GameObject joystickWater;
+	bool extinguished;
 	// Use this for initialization
 	void Start () {
 	
@@ -37,10 +38,11 @@ public class waterDetection : MonoBehaviour {
 		}
 
 
-		// Checked on every particle collision, whatever was hit. The test is <= 0 because repeated
-		// float subtraction can step past zero.
-		if (outer.gameObject.GetComponent ("EllipsoidParticleEmitter").particleEmitter.maxSize <= 0 && inner.gameObject.GetComponent ("EllipsoidParticleEmitter").particleEmitter.maxSize <= 0) {
+		// Checked on every particle collision, whatever was hit, until the fire is out once. The
+		// test is <= 0 because repeated float subtraction can step past zero.
+		if (!extinguished && outer.gameObject.GetComponent ("EllipsoidParticleEmitter").particleEmitter.maxSize <= 0 && inner.gameObject.GetComponent ("EllipsoidParticleEmitter").particleEmitter.maxSize <= 0) {
 			
+			extinguished = true;
 			smoke.SetActive(true);
 			joystickMan.SetActive(false);
 			joystickWater.SetActive(false);

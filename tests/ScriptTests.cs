@@ -121,5 +121,10 @@ public class ScriptTests : Level
 		Assert.False(dialogs.success_dialog.activeSelf);
 		Run(0.2f);
 		Assert.True(dialogs.success_dialog.activeSelf);
+
+		dialogs.success_dialog.SetActive(false);
+		water.gameObject.SendMessage("OnParticleCollision", water.flame);
+		Run(3.1f);
+		Assert.False(dialogs.success_dialog.activeSelf);
 	}
 }

@@ -46,10 +46,13 @@ public class excavatorselectionscriptTests : Level
 		Run(0.1f);
 		Assert.Equal("5000$", shop.price.text);
 		Assert.True(shop.buy.activeSelf && shop.red.activeSelf);
+		Assert.Equal(1, PlayerPrefs.GetInt("choice"));
 		Tap(shop.buy);
 		Assert.Equal(2200, PlayerPrefs.GetInt("Cash"));
 		Assert.Equal(1, PlayerPrefs.GetInt("redtruckstatus"));
 		Assert.Equal("2200$", shop.cash.text);
+		Run(0.1f);
+		Assert.Equal(2, PlayerPrefs.GetInt("choice"));
 
 		Tap(GameObject.Find("right"));
 		Run(0.1f);

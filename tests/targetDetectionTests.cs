@@ -104,7 +104,7 @@ public class targetDetectionTests : Level
 	}
 
 	[Fact]
-	public void TheSecondThiefCarExplodesAtEachHitAndTheSecondHitWins()
+	public void TheSecondThiefCarExplodesAtItsFirstHitAndWinsOnce()
 	{
 		GameDialogs dialogs = MainCamera();
 		targetDetection police = PoliceCar();
@@ -117,10 +117,11 @@ public class targetDetectionTests : Level
 		Assert.True(police.smallExplosion1.activeSelf && police.smoke1.activeSelf);
 		Assert.False(police.thiefCar2.GetComponent<CharterScript>().enabled);
 		Run(1.1f);
-		Assert.False(dialogs.success_dialog.activeSelf);
+		Assert.True(dialogs.success_dialog.activeSelf);
+		dialogs.success_dialog.SetActive(false);
 		Enter(police, police.thiefCar2);
 		Run(1.1f);
-		Assert.True(dialogs.success_dialog.activeSelf);
+		Assert.False(dialogs.success_dialog.activeSelf);
 		Assert.True(police.thiefCar2);
 		Run(0.5f);
 		Assert.False(police.thiefCar2);
