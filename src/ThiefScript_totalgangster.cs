@@ -42,10 +42,9 @@ public class ThiefScript_totalgangster : MonoBehaviour
 			}
 		
 	}
-	public float CalculateDistance(Vector3 Zombies,Vector3 target)
+	public float CalculateDistance(Vector3 position,Vector3 target)
 	{
-		var distance = Vector3.Distance(Zombies , target);
-		return distance;
+		return Vector3.Distance(position , target);
 	}
 
 }

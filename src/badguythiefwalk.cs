@@ -38,11 +38,9 @@ public class badguythiefwalk : MonoBehaviour {
 
 	}
 
-	public float CalculateDistance(Vector3 Zombies, Vector3 target)
+	public float CalculateDistance(Vector3 position, Vector3 target)
 	{
-		float Dist;
-		Dist = Vector3.Distance(Zombies,target);
-		return Dist;
+		return Vector3.Distance(position,target);
 	}
 
 

@@ -541,10 +541,9 @@ public class targetDetection : MonoBehaviour
 
 		}
 
-		public float CalculateDistance (Vector3 Zombies, Vector3 target)
+		public float CalculateDistance (Vector3 position, Vector3 target)
 		{
-				float d = Vector3.Distance (Zombies, target);
-				return d;
+				return Vector3.Distance (position, target);
 		}
 	
 
