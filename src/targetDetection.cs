@@ -215,7 +215,7 @@ public class targetDetection : MonoBehaviour
 														// Instantiate Explosion Control
 														
 														
-														GameObject instance = (GameObject)Instantiate (explosion, pos , camera.gameObject.transform.rotation);
+														Instantiate (explosion, pos , camera.gameObject.transform.rotation);
 														sphereDest2.SetActive (false);
 														thiefCar.GetComponent<CharterScript> ().enabled = false;			
 														
@@ -283,7 +283,7 @@ public class targetDetection : MonoBehaviour
 								smoke.SetActive (true);
 								// Instantiate Explosion Control		
 								
-								GameObject instance = (GameObject)Instantiate (explosion, pos, camera.gameObject.transform.rotation);
+								Instantiate (explosion, pos, camera.gameObject.transform.rotation);
 								sphereDest2.SetActive (false);
 								thiefCar.GetComponent<CharterScript> ().enabled = false;			
 								
@@ -351,7 +351,7 @@ public class targetDetection : MonoBehaviour
 														smoke.SetActive (true);
 														// Instantiate Explosion Control		
 														
-														GameObject instance = (GameObject)Instantiate (explosion, pos, camera.gameObject.transform.rotation);
+														Instantiate (explosion, pos, camera.gameObject.transform.rotation);
 														sphereDest2.SetActive (false);
 														thiefCar.GetComponent<CharterScript> ().enabled = false;			
 														
@@ -420,7 +420,7 @@ public class targetDetection : MonoBehaviour
 														smoke.SetActive (true);
 														// Instantiate Explosion Control		
 														
-														GameObject instance = (GameObject)Instantiate (explosion, pos, camera.gameObject.transform.rotation);
+														Instantiate (explosion, pos, camera.gameObject.transform.rotation);
 														sphereDest2.SetActive (false);
 														thiefCar.GetComponent<CharterScript> ().enabled = false;			
 														
@@ -441,7 +441,7 @@ public class targetDetection : MonoBehaviour
 						
 						carHit = carHit + 1;
 						Vector3 pos=new Vector3(thiefCar2.transform.position.x,thiefCar2.transform.position.y,thiefCar2.transform.position.z);
-						GameObject instance = (GameObject)Instantiate (explosion, pos, camera.gameObject.transform.rotation);
+						Instantiate (explosion, pos, camera.gameObject.transform.rotation);
 						smallExplosion1.SetActive (true);
 						smoke1.SetActive (true);
 						sphereDest3.SetActive (false);
