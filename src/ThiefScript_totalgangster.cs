@@ -9,11 +9,11 @@ public class ThiefScript_totalgangster : MonoBehaviour
 
 	public Transform Target;
 
-	bool stopthiefmovement;
+	bool allowthiefmovement;
 	// Use this for initialization
 	void Start () 
 	{
-		stopthiefmovement=true;
+		allowthiefmovement=true;
 	}
 
 	// Update is called once per frame
@@ -21,7 +21,7 @@ public class ThiefScript_totalgangster : MonoBehaviour
 		
 	{
 		// Speed is 5 units per second, frame-rate independent, so a 10-unit run takes about 2 s.
-		if ( stopthiefmovement &&  transform.position !=  Target.position ) 
+		if ( allowthiefmovement &&  transform.position !=  Target.position ) 
 			{
 				this.animation.Play("ThiefRun");
 				transform.position = Vector3.MoveTowards(transform.position, Target.position, 5

@@ -6,17 +6,17 @@ using UnityEngine;
 /// </summary>
 public class badguythiefwalk : MonoBehaviour {
     public Transform Target;
-	private bool stopthiefmovement;
+	private bool allowthiefmovement;
 
 
 	// Use this for initialization
 	void Start () {
-		stopthiefmovement =true;
+		allowthiefmovement =true;
 	}
 	
 	// Update is called once per frame
 	void Update () {
-	if(stopthiefmovement ==true){
+	if(allowthiefmovement ==true){
 			if(transform.position!=Target.position){
 				animation.Play("Take 0010");
 				transform.position = Vector3.MoveTowards(transform.position,Target.position,5 * Time.deltaTime);
